@@ -900,11 +900,13 @@ public class BoxAreaController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Drops first so the boxes are settled before pan input comes back and the bonus state is
-	/// cleared.
+	/// Clears the bonus state first so the drop takes the selection off, then drops so the boxes
+	/// are settled before pan input comes back.
 	/// </summary>
 	private void EndBonusInteraction(BoxBonusObject boxBonusObject, bool changeInputType = true)
 	{
+		ResetBonusControls();
+		
 		//Update any changes on the box area that has been changed on the bonus method
 		UpdateBoxArea();
 		
@@ -912,8 +914,6 @@ public class BoxAreaController : MonoBehaviour {
 		{
 			ChangeInputTypeBoxes(BoxInteraction.Pan, boxBonusObject);
 		}
-		
-		ResetBonusControls();
 	}
 	
 	private void ResetBonusControls()

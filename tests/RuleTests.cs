@@ -13,6 +13,11 @@ public class RuleTests : GameTest
 		return string.Join(" ", Enumerable.Range(0, BoxAreaController.numberOfRows).Select(row => Cell(column, row)));
 	}
 
+	private static bool AnyBoxSelected()
+	{
+		return Enumerable.Range(0, BoxAreaController.numberOfColumns).Any(column => Enumerable.Range(0, BoxAreaController.numberOfRows).Any(row => !Area(column, row).IsEmpty && Area(column, row).BoxScript.IsSelected));
+	}
+
 	[Fact]
 	public void MergeIsRefusedOntoAnotherValueOrOffTheBoard()
 	{
@@ -122,6 +127,7 @@ public class RuleTests : GameTest
 		Run("tap 2 8", "tap 3 8");
 		Assert.Equal(three, Cell(2, 8));
 		Assert.Equal(two, Cell(3, 8));
+		Assert.False(AnyBoxSelected());
 
 		WinBonus(BonusTypes.SwapCols, BonusInteractions.TwoCols);
 		SetValue(5, 8, SettingsLevel.B_8);
@@ -131,6 +137,7 @@ public class RuleTests : GameTest
 		Run("tap 2 5", "tap 5 6");
 		Assert.Equal(columnFive, Column(2));
 		Assert.Equal(columnTwo, Column(5));
+		Assert.False(AnyBoxSelected());
 
 		WinBonus(BonusTypes.SwapRows, BonusInteractions.TwoRows);
 		SetValue(2, 7, SettingsLevel.B_16);
@@ -142,6 +149,7 @@ public class RuleTests : GameTest
 		Run("tap 3 7", "tap 3 8");
 		Assert.Equal(rowEight, Row(7));
 		Assert.Equal(rowSeven, Row(8));
+		Assert.False(AnyBoxSelected());
 	}
 
 	[Fact]
