@@ -7,7 +7,7 @@ public class BoxNumberObject : BoxBaseObject
 {
 	private SettingsLevel boxLevel;
 	/// <summary>
-	/// Hides the base tap sprite, so the value read depends on the declared type.
+	/// Hides the base tap sprite; the constructor sets both, so either declared type reads it.
 	/// </summary>
 	private Sprite boxTapSprite;
 
@@ -16,9 +16,8 @@ public class BoxNumberObject : BoxBaseObject
 		this.boxLevel = boxLevel;
 		this.BoxSprite = boxSprite;
 		this.BoxType = boxType;
-		// Writes the base field, so the new BoxTapSprite property here still returns null until
-		// set.
 		base.BoxTapSprite = boxTapSprite;
+		this.BoxTapSprite = boxTapSprite;
 	}
 
 	public SettingsLevel BoxLevel

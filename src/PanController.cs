@@ -72,6 +72,7 @@ public class PanController : MonoBehaviour {
 								break;
 						case TouchScript.Gestures.Gesture.GestureState.Cancelled:
 						case TouchScript.Gestures.Gesture.GestureState.Failed:
+								this.AnimatePanReverse();
 								ResetPan();
 								break;
 						case TouchScript.Gestures.Gesture.GestureState.Ended:

@@ -77,6 +77,9 @@ public class SocialController : MonoBehaviour
 
 		bool fileExist = fileObject.Call<bool> ("exists");
 		Debug.Log ("File exist : " + fileExist);
+		if(fileExist){
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
+		}
 
 		AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

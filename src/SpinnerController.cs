@@ -52,8 +52,8 @@ public class SpinnerController : MonoBehaviour {
 				Invoke ("Hide", seconds);
 			}
 
-			// Moves this object to the end of its siblings so it draws above other UI.
-			transform.SetAsLastSibling();
+			// Moves the spinner to the end of its siblings so it draws above other UI.
+			spinnerGameObject.transform.SetAsLastSibling();
 			spinnerGameObject.SetActive (true);
 		}
 	}

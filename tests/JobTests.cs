@@ -70,6 +70,7 @@ public class JobTests : GameTest
 		Assert.Equal(". . . . . .", Row(3));
 		var values = Enumerable.Range(4, 5).SelectMany(row => Row(row).Split(' ')).Select(int.Parse).ToList();
 		Assert.All(values, value => Assert.InRange(value, 2, top));
+		Assert.NotNull(((BoxNumberObject)Area(0, 8).BoxObject).BoxTapSprite);
 		Assert.Equal(dropTime, SettingsController.instance.DropTime);
 		Assert.Contains("[analytics] screen Play Scene", Output);
 		Assert.Contains("[analytics] event Game/Start/" + difficulty, Output);
@@ -297,6 +298,7 @@ public class JobTests : GameTest
 		Assert.True(File.Exists(Path.Combine(dataPath, "MyImage.png")));
 		string intent = Line("[android] startActivity");
 		Assert.Contains("setType text/plain", intent);
+		Assert.Contains("EXTRA_STREAM=android.net.Uri(java.io.File(", intent);
 		Assert.Contains("EXTRA_SUBJECT=", intent);
 		Assert.Contains("EXTRA_TEXT=Merge the boxes and beat my score!", intent);
 	}

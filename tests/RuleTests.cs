@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Reflection;
+using TouchScript.Gestures;
+using TouchScript.Gestures.Simple;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +33,24 @@ public class RuleTests : GameTest
 		Assert.Equal(bottom, Row(8));
 		Assert.Equal(30, BoxCount());
 		Assert.Equal(0, Score);
+	}
+
+	[Fact]
+	public void CancelledDragSlidesTheBoxBack()
+	{
+		StartGame();
+		GameObject box = Area(0, 8).Box;
+		SimplePanGesture gesture = box.GetComponent<SimplePanGesture>();
+		MethodInfo setState = typeof(Gesture).GetMethod("SetState", BindingFlags.NonPublic | BindingFlags.Instance);
+		setState.Invoke(gesture, new object[] { Gesture.GestureState.Began });
+		typeof(SimplePanGesture).GetProperty("LocalDeltaPosition").SetValue(gesture, new Vector3(LayoutController.instance.BoxSize, 0f));
+		setState.Invoke(gesture, new object[] { Gesture.GestureState.Changed });
+		Run("wait 1");
+		Assert.Equal(Area(1, 8).AreaPosition, box.transform.position);
+		setState.Invoke(gesture, new object[] { Gesture.GestureState.Cancelled });
+		Run("wait 1");
+		Assert.Equal(Area(0, 8).AreaPosition, box.transform.position);
+		Assert.Equal(0, box.GetComponent<SpriteRenderer>().sortingOrder);
 	}
 
 	[Fact]
