@@ -59,48 +59,48 @@ public class BoxBonusController : MonoBehaviour {
 		boxBonusList = new List<BoxBonusObject>();
 
 		//ExtraPoints
-		BoxBonusObject boxBonusObject1 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.ExtraPoints), BoxType.Bonus, BonusTypes.ExtraPoints, BonusInteractions.NoInteraction);
-		boxBonusList.Add(boxBonusObject1);
+		BoxBonusObject extraPointsBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.ExtraPoints), BoxType.Bonus, BonusTypes.ExtraPoints, BonusInteractions.NoInteraction);
+		boxBonusList.Add(extraPointsBonus);
 
 		//ResetTimer
-		BoxBonusObject boxBonusObject2 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.ResetTimer), BoxType.Bonus, BonusTypes.ResetTimer, BonusInteractions.NoInteraction);
-		boxBonusList.Add(boxBonusObject2);
+		BoxBonusObject resetTimerBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.ResetTimer), BoxType.Bonus, BonusTypes.ResetTimer, BonusInteractions.NoInteraction);
+		boxBonusList.Add(resetTimerBonus);
 		
 		//DropBox
-		BoxBonusObject boxBonusObject3 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.DropBox), BoxType.Bonus, BonusTypes.DropBox, BonusInteractions.OneBox);
-		boxBonusList.Add(boxBonusObject3);
+		BoxBonusObject dropBoxBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.DropBox), BoxType.Bonus, BonusTypes.DropBox, BonusInteractions.OneBox);
+		boxBonusList.Add(dropBoxBonus);
 		
 		//SwapBoxes
-		BoxBonusObject boxBonusObject4 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.SwapBoxes), BoxType.Bonus, BonusTypes.SwapBoxes, BonusInteractions.TwoBoxes);
-		boxBonusList.Add(boxBonusObject4);
+		BoxBonusObject swapBoxesBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.SwapBoxes), BoxType.Bonus, BonusTypes.SwapBoxes, BonusInteractions.TwoBoxes);
+		boxBonusList.Add(swapBoxesBonus);
 		
 		//ToDouble
-		BoxBonusObject boxBonusObject6 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.ToDouble), BoxType.Bonus, BonusTypes.ToDouble, BonusInteractions.OneBox);
+		BoxBonusObject toDoubleBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.ToDouble), BoxType.Bonus, BonusTypes.ToDouble, BonusInteractions.OneBox);
 		//Will not have the final number, to avoid that happens, because of the SwapBoxes
-		boxBonusObject6.DisableBonusLevels = true;
-		boxBonusList.Add(boxBonusObject6);
+		toDoubleBonus.DisableBonusLevels = true;
+		boxBonusList.Add(toDoubleBonus);
 		
 		//ToMax
-		BoxBonusObject boxBonusObject7 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.ToMax), BoxType.Bonus, BonusTypes.ToMax, BonusInteractions.OneBox);
+		BoxBonusObject toMaxBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.ToMax), BoxType.Bonus, BonusTypes.ToMax, BonusInteractions.OneBox);
 		//Will not convert to the final number, to avoid that happens, because of the SwapBoxes
-		boxBonusObject7.DisableBonusLevels = true;
-		boxBonusList.Add(boxBonusObject7);
+		toMaxBonus.DisableBonusLevels = true;
+		boxBonusList.Add(toMaxBonus);
 		
 		//DropRow
-		BoxBonusObject boxBonusObject8 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.DropRow), BoxType.Bonus, BonusTypes.DropRow, BonusInteractions.OneRow);
-		boxBonusList.Add(boxBonusObject8);
+		BoxBonusObject dropRowBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.DropRow), BoxType.Bonus, BonusTypes.DropRow, BonusInteractions.OneRow);
+		boxBonusList.Add(dropRowBonus);
 		
 		//DropCol
-		BoxBonusObject boxBonusObject9 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.DropCol), BoxType.Bonus, BonusTypes.DropCol, BonusInteractions.OneCol);
-		boxBonusList.Add(boxBonusObject9);
+		BoxBonusObject dropColBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.DropCol), BoxType.Bonus, BonusTypes.DropCol, BonusInteractions.OneCol);
+		boxBonusList.Add(dropColBonus);
 		
 		//SwapCols
-		BoxBonusObject boxBonusObject10 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.SwapCols), BoxType.Bonus, BonusTypes.SwapCols, BonusInteractions.TwoCols);
-		boxBonusList.Add(boxBonusObject10);
+		BoxBonusObject swapColsBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.SwapCols), BoxType.Bonus, BonusTypes.SwapCols, BonusInteractions.TwoCols);
+		boxBonusList.Add(swapColsBonus);
 		
 		//SwapRows
-		BoxBonusObject boxBonusObject11 = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.SwapRows), BoxType.Bonus, BonusTypes.SwapRows, BonusInteractions.TwoRows);
-		boxBonusList.Add(boxBonusObject11);
+		BoxBonusObject swapRowsBonus = new BoxBonusObject(ResourceController.instance.GetBonusBoxSpriteByType(BonusTypes.SwapRows), BoxType.Bonus, BonusTypes.SwapRows, BonusInteractions.TwoRows);
+		boxBonusList.Add(swapRowsBonus);
 	}
 	
 	/// <summary>
