@@ -86,7 +86,7 @@ public class BoxAreaController : MonoBehaviour {
 		boxAreaList = new List<List<BoxArea>>();
 		// Stays 0 for the playable columns and takes BonusAreaGap from the bonus column on, so
 		// only that column moves right.
-		float addToPositionY = 0f;
+		float addToPositionX = 0f;
 		float addToPositionXY = LayoutController.instance.BoxSize * 0.5f;
 
 		for(int column = 0; column < numberOfColumns + 1; column++) //Add Bonus Column +1
@@ -98,13 +98,13 @@ public class BoxAreaController : MonoBehaviour {
 				//Bonus Area might have a gap between normal boxes
 				if(column == numberOfColumns)
 				{
-					addToPositionY = LayoutController.instance.BonusAreaGap;
+					addToPositionX = LayoutController.instance.BonusAreaGap;
 				}
 
 				// Y is negated so that higher row numbers sit lower on screen; the half box size
 				// centres each cell.
 				Vector3 boxAreaPosition = new Vector3 (
-					column * LayoutController.instance.BoxSize + addToPositionXY + addToPositionY,
+					column * LayoutController.instance.BoxSize + addToPositionXY + addToPositionX,
 					(row * LayoutController.instance.BoxSize + addToPositionXY) * -1,
 					0f);
 				Vector3 areaPosition = boxAreaPosition + LayoutController.instance.BoxAreaPosition;
@@ -120,9 +120,9 @@ public class BoxAreaController : MonoBehaviour {
 		transform.position = new Vector3(LayoutController.instance.BoxAreaPosition.x, LayoutController.instance.BoxAreaPosition.y, 1f);
 		// Width spans 6 + 1 + 0.3 = 7.3 box widths over 730 units, so a box size of 1 gives a
 		// scale of 1.0; height is 9 rows over 900.
-		float formulaX = LayoutController.instance.BoxSize * 100f / 730f * (numberOfColumns + 1 + 0.3f);
-		float formulaY = LayoutController.instance.BoxSize * 100f / 900f * numberOfRows;
-		transform.localScale = new Vector3 (formulaX, formulaY, 0f);
+		float scaleX = LayoutController.instance.BoxSize * 100f / 730f * (numberOfColumns + 1 + 0.3f);
+		float scaleY = LayoutController.instance.BoxSize * 100f / 900f * numberOfRows;
+		transform.localScale = new Vector3 (scaleX, scaleY, 0f);
 	}
 	#endregion
 
@@ -250,7 +250,7 @@ public class BoxAreaController : MonoBehaviour {
 	//Check available areas and change acording to a empty area
 	private void UpdateBoxArea()
 	{
-		bool temp = false;
+		bool areaChanged = false;
 		BoxArea boxArea;
 		
 		for(int columnCounter = 0; columnCounter < numberOfColumns; columnCounter++)
@@ -270,7 +270,7 @@ public class BoxAreaController : MonoBehaviour {
 						break;
 					}
 					
-					temp = true;
+					areaChanged = true;
 					
 					//Moves the first available full box area
 					MoveBoxArea(fullBoxArea, boxArea);
@@ -278,7 +278,7 @@ public class BoxAreaController : MonoBehaviour {
 				else if(!boxArea.Box)
 				{
 					boxArea.IsEmpty = true;
-					temp = true;
+					areaChanged = true;
 					//Custom Google Analytics
 					MainController.instance.googleAnalytics.LogEvent(new EventHitBuilder().SetEventCategory("BoxArea").SetEventAction("BoxDelete").SetEventLabel("NoBox"));
 				}
@@ -286,7 +286,7 @@ public class BoxAreaController : MonoBehaviour {
 		}
 		
 		// A move may open a new gap above, so the whole grid is scanned again.
-		if(temp)
+		if(areaChanged)
 		{
 			UpdateBoxArea();
 		}
@@ -358,9 +358,9 @@ public class BoxAreaController : MonoBehaviour {
 	{
 		//With the box area reference gets the box object and 
 		//reset the area column and row position and area
-		GameObject boxVariable = fromBoxArea.Box;
+		GameObject box = fromBoxArea.Box;
 		fromBoxArea.IsEmpty = true;
-		toBoxArea.Box = boxVariable;
+		toBoxArea.Box = box;
 	}
 	
 	/// <summary>
@@ -369,7 +369,7 @@ public class BoxAreaController : MonoBehaviour {
 	/// </summary>
 	private void SwapBoxArea(BoxArea fromBoxArea, BoxArea toBoxArea)
 	{
-		GameObject boxVariable;
+		GameObject box;
 		bool isFromBoxEmpty = fromBoxArea.IsEmpty;
 		bool isToBoxEmpty = toBoxArea.IsEmpty;
 		
@@ -381,9 +381,9 @@ public class BoxAreaController : MonoBehaviour {
 		if(isFromBoxEmpty == false && isToBoxEmpty == false)
 		{
 			//Switch the box areas, so the numbers are going to be swaped using the box area reference
-			boxVariable = toBoxArea.Box;
+			box = toBoxArea.Box;
 			toBoxArea.Box = fromBoxArea.Box;
-			fromBoxArea.Box = boxVariable;
+			fromBoxArea.Box = box;
 		}
 		//The fromBoxArea is not empty, toBoxArea is empty, so will only copy the fromBoxArea
 		else if(isFromBoxEmpty == false && isToBoxEmpty == true)
@@ -607,7 +607,7 @@ public class BoxAreaController : MonoBehaviour {
 	/// </summary>
 	private void UpdateBonusColumn()
 	{
-		bool temp = false;
+		bool areaChanged = false;
 
 		for(int rowCounter = BoxAreaController.numberOfRows - 1; rowCounter >= 0; rowCounter--)
 		{	
@@ -623,14 +623,14 @@ public class BoxAreaController : MonoBehaviour {
 					break;
 				}
 				
-				temp = true;
+				areaChanged = true;
 				
 				//Moves the first available full box area
 				MoveBoxArea(fullBoxArea, boxArea);
 			}
 		}
 		
-		if(temp)
+		if(areaChanged)
 		{
 			UpdateBonusColumn();
 		}
