@@ -151,9 +151,8 @@ public class BoxAreaController : MonoBehaviour {
 		{
 			//Instantiate the box object
 			GameObject box = Instantiate(boxReference, boxAreaList[columnCounter][rowCounter].AreaPosition, Quaternion.identity) as GameObject;
-			BoxScript boxScript = box.GetComponent<BoxScript>();
 			
-			//Sets the BoxArea with the BoxScript
+			//Sets the BoxArea with the box
 			BoxArea boxArea = boxAreaList[columnCounter][rowCounter];
 			boxArea.Box = box;
 			

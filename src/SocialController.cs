@@ -135,7 +135,6 @@ public class SocialController : MonoBehaviour
 		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), text);
 		
 		AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-		AndroidJavaClass fileClass = new AndroidJavaClass("java.io.File");
 		AndroidJavaObject fileObject = new AndroidJavaObject("java.io.File", path );
 		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("fromFile", fileObject);
 		
